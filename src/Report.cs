@@ -124,14 +124,14 @@ namespace Torvoza.ReportOld.Agent
                 DataSet dsPage = GetPageDataTable(pageTableName, pageIndex, pageRecordCount);
                 int nPageCount = dsPage.Tables["ReportData"].Rows.Count;
                 if (dtReportData == null)
-                    dtReportData = dsPage.Tables["ReportData"];
+                    dtReportData = dsPage.Tables["ReportData"].Copy();
                 else
                     MergeTable(dtReportData, dsPage.Tables["ReportData"]);
                 readRecordCount += nPageCount;
                 dsPage.Clear();
                 dsPage.Dispose();
             }
-            if (dtReportData.DataSet != dsReportData)
+            if (dtReportData != null && dtReportData.DataSet != dsReportData)
             {
                 if (dtReportData.DataSet != null)
                     dtReportData.DataSet.Tables.Remove(dtReportData);
