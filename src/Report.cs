@@ -173,9 +173,9 @@ namespace Torvoza.ReportOld.Agent
         /// </summary>
         public static DataTable GetRptDetailData(string moduleName, object[] parameters)
         {
-            byte[] ds = Service.GetReportService().GetRptDetailDataZip(moduleName, parameters);
-            if (ds == null) return null;
-            return RegentZip.ZIP.DecompressDS(ds).Tables[0];
+            byte[] dsZip = Service.GetReportService().GetRptDetailDataZip(moduleName, parameters);
+            if (dsZip == null) return null;
+            return RegentZip.ZIP.DecompressDS(dsZip).Tables[0];
         }
     }
 }
