@@ -133,8 +133,6 @@ namespace Torvoza.ReportOld.Agent
             }
             if (dtReportData != null && dtReportData.DataSet != dsReportData)
             {
-                if (dtReportData.DataSet != null)
-                    dtReportData.DataSet.Tables.Remove(dtReportData);
                 dsReportData.Tables.Add(dtReportData);
             }
             if(!string.IsNullOrEmpty(pageTableName))
